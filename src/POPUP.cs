@@ -1,0 +1,7 @@
+/// <summary>
+/// Implementers close themselves through ClosePopup.
+/// </summary>
+public interface POPUP
+{
+    void ClosePopup();	
+}

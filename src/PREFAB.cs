@@ -1,0 +1,7 @@
+/// <summary>
+/// Implementers provide Escape.
+/// </summary>
+public interface PREFAB
+{
+    void Escape();
+}

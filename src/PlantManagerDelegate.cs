@@ -1,0 +1,20 @@
+public interface PlantManagerDelegate
+{
+	/// <summary>
+	/// Returns a bool; the interface shown does not define what true means.
+	/// </summary>
+	void OnAttack(float damage);
+
+	bool CheckWater();
+
+	void OnDamageChange(float totalDamage);
+
+	/// <summary>
+	/// Receives three ints: upgrade, weight and addGold.
+	/// </summary>
+	void OnUpgradeChange(int upgrade, int weight, int addGold);
+
+	void OnCropPlant();
+
+	void OnScissorsEnd();
+}
