@@ -32,8 +32,8 @@ public class AttributeBox : MonoBehaviour {
 		int cLevel = GameInfo.I.attributeInfo[_index].maxUpgrade.GetValue();
 		string name = type.ToString().ToLower();
 		
-		// The solar flare entry shows the social-page layout instead of a price and level.
-		if (type == ATTRIBUTE_TYPE.SOLARFLARE) {
+		// The Facebook entry shows the social-page layout instead of a price and level.
+		if (type == ATTRIBUTE_TYPE.FACEBOOK) {
 			//페이스 북이면,
 			if (level >= cLevel) {
 				_buttonSprite.SetSprite("btn_grey");

@@ -2,8 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using System;
 
-public delegate void PlantStorage(Plant plant);
-
 public class Plant : MonoBehaviour
 {
 	public GameObject powerUpEffect;
@@ -66,6 +64,8 @@ public class Plant : MonoBehaviour
 			baseFps [iii] = _animator.GetClipByName (((PLANT_TYPE)_type).ToString ().ToLower () + "_" + ((ANI_TYPE)iii).ToString ().ToLower ()).fps;
 		}
 
+		// No clip of this kind plays yet, so SetAnimation does not return early on a new or reused plant.
+		_aniType = (ANI_TYPE)(-1);
 		SetAnimation (ANI_TYPE.IDLE);
 
 		mergeEffect.SetActive (false);
@@ -87,7 +87,7 @@ public class Plant : MonoBehaviour
 
 	public void PlayEffect (EFFECT_TYPE type)
 	{
-		if (type == EFFECT_TYPE.MERGE_PLANT) {
+		if (type == EFFECT_TYPE.MERGE) {
 			mergeEffect.SetActive (false);
 			mergeEffect.SetActive (true);	
 		} else {

@@ -2,13 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 
-public interface WaterGeneratorDelegate {
-	void OnWaterCount(int count);
-	void OnSolarFlareEnd();
-	void OnNextStage(int stage);
-	void OnGameOver();
-}
-
 public class WaterGenerator : MonoBehaviour {
 	
 	public SolarFlare solarFlare;
