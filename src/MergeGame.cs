@@ -564,5 +564,6 @@ public class MergeGame : MonoBehaviour, PREFAB, PlantManagerDelegate, WaterGener
 	{
 		_plantsManager.HideMovablePlant ();
 		EffectAudio.I.Play (SOUND_TYPE.DUSTBIN);
+		CheckSeedButton ();
 	}
 }

@@ -55,6 +55,7 @@ public class PausePopup : MonoBehaviour,POPUP
 	private void OnMute (int index)
 	{
 		UserInfo.I.isAudioMute [index] = !UserInfo.I.isAudioMute [index];
+		UserInfo.Save ();
 		SetSoundButton (index);
 		if (index == 0) {
 			BgmAudio.I.SetAudio ();
