@@ -64,7 +64,10 @@ public class ShopTests
 	[Fact]
 	public void ABoughtLevelChangesTheNextGame ()
 	{
-		OpenShop (20);
+		OpenShop (60);
+		for (int iii = 0; iii < 5; iii++) {
+			Player.Press ("OnUpgrade", (int)ATTRIBUTE_TYPE.WATER_WEAK);
+		}
 		Player.Press ("OnUpgrade", (int)ATTRIBUTE_TYPE.START_GOLD);
 		Player.Press ("OnUpgrade", (int)ATTRIBUTE_TYPE.START_GOLD);
 		Player.Press ("OnUpgrade", (int)ATTRIBUTE_TYPE.SPROUT_DMG);
@@ -72,6 +75,7 @@ public class ShopTests
 		Player.Press ("OnStart");
 		Player.Wait (3.2f);
 		Assert.Equal (10, Play.Gold ());
+		Assert.Equal ("9", Play.Value ("drop(Clone)/health"));
 		Player.Press ("OnSeed");
 		MovablePlant piece = Play.Shown<MovablePlant> () [0];
 		piece._type [0] = 0;
