@@ -17,11 +17,6 @@ namespace UnityEngine
 			return Engine.Clone (original);
 		}
 
-		public static T Instantiate<T> (T original) where T : Object
-		{
-			return (T)Engine.Clone (original);
-		}
-
 		public static void Destroy (Object obj)
 		{
 			Engine.Destroy (obj);
