@@ -145,15 +145,10 @@ namespace UnityEngine
 			co.endOfFrame = co.routine.Current is WaitForEndOfFrame;
 		}
 
+		/// <summary>The game destroys only GameObjects.</summary>
 		internal static void Destroy (Object obj)
 		{
-			GameObject go = obj as GameObject;
-			if (go == null) {
-				Component c = (Component)obj;
-				c.gameObject.components.Remove (c);
-				_behaviours.Remove (c as MonoBehaviour);
-				return;
-			}
+			GameObject go = (GameObject)obj;
 			go.transform.parent = null;
 			MarkDestroyed (go);
 		}
