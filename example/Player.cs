@@ -29,9 +29,14 @@ public static class Player
 		}
 		switch (word [0]) {
 		case "press":
-			return word.Length < 2 ? HELP : Press (word [1], word.Length > 2 ? int.Parse (word [2]) : -1);
+			int index = -1;
+			return word.Length < 2 || word.Length > 2 && !int.TryParse (word [2], out index) ? HELP : Press (word [1], index);
 		case "wait":
-			Wait (float.Parse (word [1], CultureInfo.InvariantCulture));
+			float seconds;
+			if (word.Length < 2 || !float.TryParse (word [1], NumberStyles.Float, CultureInfo.InvariantCulture, out seconds)) {
+				return HELP;
+			}
+			Wait (seconds);
 			return "waited " + word [1] + " s";
 		case "back":
 			Engine.Frame (FRAME, KeyCode.Escape);
