@@ -19,8 +19,8 @@ public class MovablePlant : MonoBehaviour
 		int tempType = -1;
 		int randomType = 0;
 
-		// Neighbouring pieces never share a type, because each draw rejects the type of the piece
-		// just drawn.
+		// Neighbouring pieces never share a type while another type has a weight, because each draw
+		// rejects the type of the piece just drawn.
 		for (int iii = 0; iii < _type.Length; iii++) {
 
 			randomType = GetRandomType (maxType, tempType);
@@ -47,6 +47,10 @@ public class MovablePlant : MonoBehaviour
 		_type [0] = _type [1];
 		_type [1] = temp;
 
+		float tempFps = fps [0];
+		fps [0] = fps [1];
+		fps [1] = tempFps;
+
 		SetAnimator ();
 	}
 
@@ -67,8 +71,8 @@ public class MovablePlant : MonoBehaviour
 		}
 		for (int iii = 0; iii < animator.Length; iii++) {
 
-			// Every animator uses the first piece's fps, scaled by game speed.
-			animator [iii].ClipFps = fps [0] * TimeManager.I.GetSpeed ();
+			// Each animator uses its own piece's fps, scaled by game speed.
+			animator [iii].ClipFps = fps [iii] * TimeManager.I.GetSpeed ();
 		}
 	}
 
@@ -76,10 +80,16 @@ public class MovablePlant : MonoBehaviour
 	{
 		int rand = GetRandomNum (maxType, curType);
 
-		// Keeps drawing until the result differs from curType; if only one type can come up, this
-		// never returns.
+		// Keeps drawing until the result differs from curType; when no other type has a weight,
+		// curType repeats.
+		int otherProb = 0;
+		for (int iii = 0; iii < maxType + 1; iii++) {
+			if (iii != curType) {
+				otherProb += GameInfo.I.plantInfo.plantProb [iii].GetValue ();
+			}
+		}
 		while (true) {
-			if (rand != curType) {
+			if (rand != curType || otherProb == 0) {
 				return rand;
 			}
 			rand = GetRandomNum (maxType, curType);
@@ -95,14 +105,14 @@ public class MovablePlant : MonoBehaviour
 			totalProb += GameInfo.I.plantInfo.plantProb [iii].GetValue ();
 		}
 
-		// Draws from 0 to totalProb inclusive, so type 0 gets one extra chance, e.g. weights 3 and
-		// 2 give types 0 and 1 chances of 4 and 2.
-		int prob = UnityEngine.Random.Range (0, totalProb + 1);
+		// Draws from 0 to totalProb - 1, so each type comes up by its weight, e.g. weights 3 and 2
+		// give types 0 and 1 chances of 3 and 2, and a weight of 0 never comes up.
+		int prob = UnityEngine.Random.Range (0, totalProb);
 
 		for (int iii = 0; iii < maxType + 1; iii++) {
 			tempProb += GameInfo.I.plantInfo.plantProb [iii].GetValue ();
 
-			if (prob <= tempProb) {
+			if (prob < tempProb) {
 				return iii;
 			}
 		}

@@ -38,6 +38,8 @@ public class SolarFlare : MonoBehaviour
 
 	public void Hide()
 	{
+		// A phase cut short leaves no start time for the next View.
+		_hideTime = _sunShineTime = 0;
 		gameObject.SetActive(false);
 	}
 

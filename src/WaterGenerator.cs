@@ -46,6 +46,8 @@ public class WaterGenerator : MonoBehaviour {
 	public void Release() {
 		_isInitialize = false;
 		_isSolarFlare = false;
+		_isWarning = false;
+		BgmAudio.I.SetPitch(1.0f);
 		_genCount = 0;
 		_waterCount = new EncodeInt();
 		_stage = new EncodeInt();
