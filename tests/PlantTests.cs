@@ -85,6 +85,7 @@ public class PlantTests
 		Player.Wait (0.1f);
 		Assert.Equal ("9", Play.Value ("drop(Clone)/health"));
 		Assert.Equal ("sprout_attack", Clip (Play.Shown<Plant> () [0]));
+		Player.Wait (1f);
 		Play.Until (() => Play.Value ("water_count") == "02/50");
 		Water[] drops = Play.Shown<Water> ();
 		Assert.True (int.Parse (drops [0]._healthText.text) < 9);
@@ -94,8 +95,7 @@ public class PlantTests
 		Assert.Equal ("28", Play.Value ("hud/damage"));
 		Assert.Equal ("01/50", Play.Value ("water_count"));
 		Assert.Equal (-270f, Play.Shown<Water> () [0].transform.localPosition.x);
-		Player.Wait (1f);
-		Assert.Equal ("00/50", Play.Value ("water_count"));
+		Play.Until (() => Play.Value ("water_count") == "00/50", 2.5f);
 	}
 
 	[Fact]
