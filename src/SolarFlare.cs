@@ -38,8 +38,9 @@ public class SolarFlare : MonoBehaviour
 
 	public void Hide()
 	{
-		// A phase cut short leaves no start time for the next View.
+		// A phase cut short leaves no start time or flare for the next View.
 		_hideTime = _sunShineTime = 0;
+		_solarFlare.SetActive(false);
 		gameObject.SetActive(false);
 	}
 
