@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using System.Collections;
 
-public enum ALRAM_TYPE
+public enum ALARM_TYPE
 {
 	WATER_WARNING,
 }
@@ -27,7 +27,7 @@ public class AlarmLine : MonoBehaviour
 		_lineObj.SetActive (false);
 	}
 
-	public void View (ALRAM_TYPE type, float time)
+	public void View (ALARM_TYPE type, float time)
 	{
 		_text.text = TextManager.GetText (type.ToString ().ToLower ());
 		_lineObj.SetActive (true);

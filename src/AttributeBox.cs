@@ -47,7 +47,7 @@ public class AttributeBox : MonoBehaviour {
 			_upgradeObj.SetActive(false);
 						
 			_levelText.text = "<color=#ffffffff>" + TextManager.GetText(name) + "</color>";
-			_abilityText.GetComponent<Outline>().effectColor = _outGrow;
+			_abilityText.GetComponent<Outline>().effectColor = _outGlow;
 			_abilityText.text = string.Format(TextManager.GetText(name + "_ability"), ability);
 			
 		}
@@ -116,5 +116,5 @@ public class AttributeBox : MonoBehaviour {
 		return (int)p;
 	}
 	
-	private Color _outGrow = new Color(0.0862f, 0.145f, 0.2666f, 1);
+	private Color _outGlow = new Color(0.0862f, 0.145f, 0.2666f, 1);
 }

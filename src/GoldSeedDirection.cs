@@ -12,13 +12,13 @@ public class GoldSeedDirection : MonoBehaviour
 
 		// Shifts the seed icon left 20 units per digit so it clears the count text, e.g. 1234
 		// moves it to x -80.
-		_goldSeedObj.transform.localPosition = new Vector3 (-20 * GetDegitCount (value), 0f, -1f);
+		_goldSeedObj.transform.localPosition = new Vector3 (-20 * GetDigitCount (value), 0f, -1f);
 		_countText.text = GameSetting.I.GetCommaNum (value);
 		_animation.Stop ();
 		_animation.Play ();
 	}
 
-	private int GetDegitCount (int value){
+	private int GetDigitCount (int value){
 	
 		int count = 0;
 		int num = value;

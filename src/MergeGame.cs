@@ -37,7 +37,7 @@ public class MergeGame : MonoBehaviour, PREFAB, PlantManagerDelegate, WaterGener
 	private EncodeInt _goldSeed;
 	private int _targetX;
 	private int _targetY;
-	private int _sloarFlareCount = 0;
+	private int _solarFlareCount = 0;
 	private bool _isStart = false;
 	private bool _isSettingOver = false;
 	private bool _isWaterClear = false;
@@ -112,7 +112,7 @@ public class MergeGame : MonoBehaviour, PREFAB, PlantManagerDelegate, WaterGener
 		_plantsManager.Init (this);
 		_pausePopup.Init ();
 		TimeManager.I.Start ();
-		_sloarFlareCount = 0;
+		_solarFlareCount = 0;
 		OnWaterCount (0);
 		OnNextStage (0);
 		OnUpgradeChange (0, 0, 0);
@@ -348,18 +348,18 @@ public class MergeGame : MonoBehaviour, PREFAB, PlantManagerDelegate, WaterGener
 	{
 		// Each solar flare bought raises the price by one for the rest of the run, e.g. base 10
 		// costs 10, then 11, then 12.
-		if (_gold.GetValue () < (GameInfo.I.skillInfo.solarFlarePrice.GetValue () + _sloarFlareCount) || GameSetting.I.isGameOver || _waterGenerator.GetSloarFlare () || !_waterGenerator.CheckNormal()) {
+		if (_gold.GetValue () < (GameInfo.I.skillInfo.solarFlarePrice.GetValue () + _solarFlareCount) || GameSetting.I.isGameOver || _waterGenerator.GetSolarFlare () || !_waterGenerator.CheckNormal()) {
 			return;
 		}
 
 		EffectAudio.I.Play (SOUND_TYPE.BUTTON);
-		SetGold (-(GameInfo.I.skillInfo.solarFlarePrice.GetValue () + _sloarFlareCount));
+		SetGold (-(GameInfo.I.skillInfo.solarFlarePrice.GetValue () + _solarFlareCount));
 		CheckTutorial (TUTORIAL_TYPE.SOLAR_FLARE_BUTTON);
 		_waterGenerator.SetSolarFlare ();
 		// The count goes up only after the current price is charged, then the label shows the next
 		// price.
-		_sloarFlareCount++;
-		_solarFlarePriceText.text = (GameInfo.I.skillInfo.solarFlarePrice.GetValue () + _sloarFlareCount).ToString ();
+		_solarFlareCount++;
+		_solarFlarePriceText.text = (GameInfo.I.skillInfo.solarFlarePrice.GetValue () + _solarFlareCount).ToString ();
 	}
 
 	private void OnPause ()
@@ -480,7 +480,7 @@ public class MergeGame : MonoBehaviour, PREFAB, PlantManagerDelegate, WaterGener
 
 	private void CheckSolarFlareButton ()
 	{
-		if (_gold.GetValue () < (GameInfo.I.skillInfo.solarFlarePrice.GetValue () + _sloarFlareCount) || GameSetting.I.isGameOver || _waterGenerator.GetSloarFlare () || !_waterGenerator.CheckNormal()) {
+		if (_gold.GetValue () < (GameInfo.I.skillInfo.solarFlarePrice.GetValue () + _solarFlareCount) || GameSetting.I.isGameOver || _waterGenerator.GetSolarFlare () || !_waterGenerator.CheckNormal()) {
 			
 			_buttonSprite [(int)BUTTON_TYPE.SOLAR_FLARE_BUTTON].SetSprite ("btn_grey");
 			_button [(int)BUTTON_TYPE.SOLAR_FLARE_BUTTON].enabled = false;

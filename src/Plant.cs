@@ -98,11 +98,11 @@ public class Plant : MonoBehaviour
 
 	private void Update ()
 	{
-		MerGeMove ();
-		ScissosMove ();
+		MergeMove ();
+		ScissorsMove ();
 	}
 
-	private void ScissosMove ()
+	private void ScissorsMove ()
 	{
 		// A time of 0 means no scissors fade is running; a fade started at time 0 would never run.
 		if (_scissorsTime == 0f) {
@@ -122,7 +122,7 @@ public class Plant : MonoBehaviour
 		_sprite.color = color;
 	}
 
-	private void MerGeMove ()
+	private void MergeMove ()
 	{
 		// A zero target means no merge move is running, so a merge toward the origin would not
 		// animate.

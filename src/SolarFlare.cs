@@ -47,12 +47,12 @@ public class SolarFlare : MonoBehaviour
 
 	void Update()
 	{
-		DisApear();
+		Disappear();
 		SunScale();
 		SunShineScale();
 	}
 
-	void DisApear()
+	void Disappear()
 	{
 		// A timestamp of 0 means the phase is idle, so each phase runs only while its start time
 		// is nonzero.

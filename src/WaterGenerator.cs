@@ -120,7 +120,7 @@ public class WaterGenerator : MonoBehaviour {
 			if (!_isWarning) {
 				if (_waterCount.GetValue() >= 40) {
 					BgmAudio.I.SetPitch(1.5f);
-					AlarmLine.I.View(ALRAM_TYPE.WATER_WARNING, 2.0f); //물 떨어질 위험 알림.	
+					AlarmLine.I.View(ALARM_TYPE.WATER_WARNING, 2.0f); //물 떨어질 위험 알림.	
 					_isWarning = true;
 				}
 			}
@@ -184,7 +184,7 @@ public class WaterGenerator : MonoBehaviour {
 		solarFlare.View(OnSolarFlareEnd);
 		_isSolarFlare = true;
 	}
-	public bool GetSloarFlare() {
+	public bool GetSolarFlare() {
 		return _isSolarFlare;
 	}
 	
