@@ -20,7 +20,7 @@ public class HelpPopup : MonoBehaviour,POPUP
 	/// </summary>
 	void Start(){
 
-		for (int iii = 0; iii < 6; iii++) {
+		for (int iii = 0; iii < (int)PLANT_TYPE.COUNT; iii++) {
 
 			GameObject obj = Instantiate (_combinBoxPrefab) as GameObject;
 			obj.transform.parent = _combinBoxPrefab.transform.parent;

@@ -15,9 +15,9 @@ public class PausePopup : MonoBehaviour,POPUP
 
 	public void Init ()
 	{
-		// Sound buttons 0 and 1 match the mute flags; OnMute sends index 0 to the music and
+		// Sound buttons match the mute flags by AUDIO_TYPE; OnMute sends BGM to the music and
 		// anything else to the effects.
-		for (int iii = 0; iii < 2; iii++) {
+		for (int iii = 0; iii < (int)AUDIO_TYPE.COUNT; iii++) {
 			SetButton (iii);
 		}
 			
@@ -57,7 +57,7 @@ public class PausePopup : MonoBehaviour,POPUP
 		UserInfo.I.isAudioMute [index] = !UserInfo.I.isAudioMute [index];
 		UserInfo.Save ();
 		SetSoundButton (index);
-		if (index == 0) {
+		if (index == (int)AUDIO_TYPE.BGM) {
 			BgmAudio.I.SetAudio ();
 		} else {
 			EffectAudio.I.SetAudio ();

@@ -16,9 +16,9 @@ public class Shop : MonoBehaviour, POPUP {
 	// Use this for initialization
 	void Start () {
 		_boxList = new List<AttributeBox>();
-		// There are 13 boxes, and a box's list position equals its attribute index, which
+		// There is one box an attribute, and a box's list position equals its attribute index, which
 		// OnUpgrade relies on.
-		for (int i=0; i<13; ++i) {
+		for (int i=0; i<(int)ATTRIBUTE_TYPE.COUNT; ++i) {
 			GameObject obj = (GameObject) Instantiate(_boxPrefab);
 			obj.transform.parent = _boxPrefab.transform.parent;
 			obj.SetActive(true);
@@ -62,8 +62,8 @@ public class Shop : MonoBehaviour, POPUP {
 		
 		_goldSeedText.text = GameSetting.I.GetCommaNum(UserInfo.I.goldSeed.GetValue());
 		
-		// Buying index 0 also opens the studio's social page.
-		if (index == 0) {
+		// Buying the Facebook entry also opens the studio's social page.
+		if (index == (int)ATTRIBUTE_TYPE.FACEBOOK) {
 			
 			Application.OpenURL("https://www.facebook.com/examplestudio/?ref=hl");
 		}
