@@ -67,7 +67,7 @@ public class AttributeBox : MonoBehaviour {
 					_buttonSprite.SetSprite("btn_grey");
 					_button.enabled = false;
 				}
-				_levelText.text = TextManager.GetText("skill_level") + UserInfo.I.attribute[_index].GetValue().ToString();
+				_levelText.text = TextManager.GetText("skill_level") + level;
 				_priceText.text = GameSetting.I.GetCommaNum(price);
 				_addText.text = "+" + GameSetting.I.GetCommaNum(Mathf.Abs(ability));
 			}
@@ -88,7 +88,7 @@ public class AttributeBox : MonoBehaviour {
 				_abilityText.text = string.Format(TextManager.GetText(name + "_ability"), GameSetting.I.GetCommaNum(ability * level));
 			}
 		}
-		_iconSprite.SetSprite("icon_" + ((ATTRIBUTE_TYPE)_index).ToString().ToLower());
+		_iconSprite.SetSprite("icon_" + name);
 		
 		// Rows are stacked 124 units apart starting at 448: index 0 at 448, index 3 at 76.
 		transform.localPosition = new Vector3(0, 448-124*_index, -1);

@@ -17,15 +17,13 @@ public class MovablePlant : MonoBehaviour
 		}
 
 		int tempType = -1;
-		int randomType = 0;
 
 		// Neighbouring pieces never share a type while another type has a weight, because each draw
 		// rejects the type of the piece just drawn.
 		for (int iii = 0; iii < _type.Length; iii++) {
 
-			randomType = GetRandomType (maxType, tempType);
-			tempType = randomType;
-			_type [iii] = randomType;
+			tempType = GetRandomType (maxType, tempType);
+			_type [iii] = tempType;
 		}
 
 		for (int iii = 0; iii < animator.Length; iii++) {

@@ -11,7 +11,7 @@ public class PausePopup : MonoBehaviour,POPUP
 	/// <summary>
 	/// Index 0 is the ON outline colour and index 1 the OFF one, as SetButton uses them.
 	/// </summary>
-	private readonly Color[] outlineColor = new Color[]{ new Color (0.964f, (1 * 43) / 255f, (1 * 30) / 255f, 1), new Color ((1 * 56) / 255f, (1 * 56) / 255f, (1 * 56) / 255f, 1) };
+	private readonly Color[] outlineColor = new Color[]{ new Color (0.964f, 43 / 255f, 30 / 255f, 1), new Color (56 / 255f, 56 / 255f, 56 / 255f, 1) };
 
 	public void Init ()
 	{

@@ -1,8 +1,5 @@
 public interface PlantManagerDelegate
 {
-	/// <summary>
-	/// Returns a bool; the interface shown does not define what true means.
-	/// </summary>
 	void OnAttack(float damage);
 
 	bool CheckWater();

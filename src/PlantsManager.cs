@@ -30,7 +30,7 @@ public class PlantsManager : MonoBehaviour
 
 	void PlantInit (Plant plant)
 	{
-		plant.Init (new PlantStorage (_plantStorage.Store));
+		plant.Init (_plantStorage.Store);
 	}
 
 	public void Release ()

@@ -16,10 +16,6 @@ public class SolarFlare : MonoBehaviour
 
 	DelegateHandler _OnSunpowerEnd;
 
-	public SolarFlare()
-	{
-	}
-
 	public void View(DelegateHandler OnSunpowerEnd)
 	{
 		_OnSunpowerEnd = OnSunpowerEnd;

@@ -128,7 +128,7 @@ public class WaterGenerator : MonoBehaviour {
 	}
 	
 	void WaterInit(Water water) {
-		water.Init(new WaterStorage(this.Storage));
+		water.Init(Storage);
 	}
 	
 	void Storage(Water water) {
@@ -155,7 +155,7 @@ public class WaterGenerator : MonoBehaviour {
 	/// 평타를 맞을 수 있는 물방울이 있으면 true를 반환. 없으면 false.
 	/// </summary>
 	public bool CheckWater() {
-		return (_waterCount.GetValue( ) == 0) ? false : true;
+		return _waterCount.GetValue() != 0;
 	}
 	
 	/// <summary>
